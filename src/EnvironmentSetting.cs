@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum EnvironmentType
+{
+    day,
+    night
+}
+
 public class EnvironmentSetting : MonoBehaviour {
 
     public static EnvironmentType environmentType;

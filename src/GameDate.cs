@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum GameStatus
+{
+    WaitStart,
+    Gaming,
+    GameOver
+}
+
 public class GameDate  {
 
     public static int countdown = 4;//游戏开始倒计时

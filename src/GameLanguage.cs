@@ -1,4 +1,33 @@
 using UnityEngine;
+
+public enum Languages
+{
+    startGame,
+    unlimiteGame,
+    gamePuash,
+    gameOver,
+    Level,
+    SelectLevel,
+    Best,
+    BestScore,
+    LastScore,
+    Price,
+    Amount,
+    Purchase,
+    Score,
+    store_GameStore,
+    store_GoldLack,
+    store_BuySuccess,
+    level_lock,
+    game_NotPass,
+    game_PropsLack,
+    game_CarLock,
+    ohWell,
+    great,
+    perfect,
+    newRecord
+}
+
 /// <summary>
 /// 游戏语言
 /// </summary>
