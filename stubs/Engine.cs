@@ -93,7 +93,7 @@ namespace UnityEngine
 			components.Add(component);
 			if (activeSelf)
 			{
-				component.Awake();
+				component.Wake();
 			}
 			return component;
 		}
@@ -120,7 +120,7 @@ namespace UnityEngine
 			{
 				foreach (Component component in components.ToArray())
 				{
-					component.Awake();
+					component.Wake();
 				}
 			}
 		}
@@ -155,7 +155,7 @@ namespace UnityEngine
 			return gameObject.GetComponent<T>();
 		}
 
-		internal void Awake()
+		internal void Wake()
 		{
 			if (!awoken)
 			{
@@ -203,8 +203,8 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		Transform _parent;
-		Vector3 _localPosition;
 
+		public Vector3 localPosition;
 		public Vector3 localEulerAngles;
 
 		public Transform parent
@@ -219,16 +219,10 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 localPosition
-		{
-			get { return _localPosition; }
-			set { _localPosition = value; }
-		}
-
 		public Vector3 position
 		{
-			get { return _parent == null ? _localPosition : _parent.position + _localPosition; }
-			set { _localPosition = _parent == null ? value : value - _parent.position; }
+			get { return _parent == null ? localPosition : _parent.position + localPosition; }
+			set { localPosition = _parent == null ? value : value - _parent.position; }
 		}
 
 		public Vector3 eulerAngles
