@@ -14,6 +14,7 @@ public class Scenes {
     public CarContainer carContainer;
 
     public static InitGame BuildInit() {
+        Application.LoadLevel("Init");
         return new GameObject("InitGame").AddComponent<InitGame>();
     }
 
