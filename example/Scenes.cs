@@ -12,6 +12,7 @@ public class Scenes {
     public Car enemyCar;
     public GameObject gold;
     public CarContainer carContainer;
+    public LoadScene loadScene;
 
     public static InitGame BuildInit() {
         Application.LoadLevel("Init");
@@ -68,9 +69,9 @@ public class Scenes {
         containerObj.SetActive(true);
 
         GameObject loadObj = Inactive("LoadScene", "Untagged");
-        LoadScene loadScene = loadObj.AddComponent<LoadScene>();
-        loadScene.carContainer = scene.carContainer;
-        loadScene.gold = scene.gold;
+        scene.loadScene = loadObj.AddComponent<LoadScene>();
+        scene.loadScene.carContainer = scene.carContainer;
+        scene.loadScene.gold = scene.gold;
         loadObj.SetActive(true);
 
         GameObject managerObj = Inactive("GameManger", "Untagged");

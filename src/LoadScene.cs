@@ -21,21 +21,29 @@ public class LoadScene : MonoBehaviour {
         }
         while (nextRowZ < GameManger.getCurCar.transform.position.z + 150) {
             int lane = Random.Range(0, 3);
-            Vector3 pos = new Vector3(lane * 4 - 4, 0, nextRowZ);
             if (GameDate.InProbability(GameDate.loadCarPro)) {
-                Car car = (Car)Instantiate(carContainer.GetRandomEnemyCar());
-                car.transform.position = pos;
-                car.gameObject.SetActive(true);
-                car.SetTrackNumber(lane);
-                car.Init();
+                LoadCar(lane, nextRowZ);
             }
             else if (GameDate.InProbability(GameDate.loadGoldPro)) {
                 GameObject coin = (GameObject)Instantiate(gold);
-                coin.transform.position = pos;
+                coin.transform.position = new Vector3(lane * 4 - 4, 0, nextRowZ);
                 coin.SetActive(true);
             }
             nextRowZ += 20;
         }
+    }
+
+    /// <summary>
+    /// Places a copy of a random computer car of the garage in lane 0, 1 or 2 (x = -4, 0, 4) at z,
+    /// switched on and started.
+    /// </summary>
+    public Car LoadCar(int lane, float z) {
+        Car car = (Car)Instantiate(carContainer.GetRandomEnemyCar());
+        car.transform.position = new Vector3(lane * 4 - 4, 0, z);
+        car.gameObject.SetActive(true);
+        car.SetTrackNumber(lane);
+        car.Init();
+        return car;
     }
 
     /// <summary>

@@ -30,15 +30,6 @@ public class GameSceneTests {
         return Object.FindObjectsOfType<AudioSource>().Any(source => source.isPlaying && source.clip != null && source.clip.name == clip);
     }
 
-    static Car Traffic(Scenes scene, int lane, float z) {
-        Car car = (Car)Object.Instantiate(scene.enemyCar);
-        car.transform.position = new Vector3(lane * 4 - 4, 0, z);
-        car.gameObject.SetActive(true);
-        car.SetTrackNumber(lane);
-        car.Init();
-        return car;
-    }
-
     [Fact]
     public void CountdownFallsEachSecondFromFourThenTheRunStarts() {
         GameDate.gameStatus = GameStatus.GameOver;
@@ -167,14 +158,14 @@ public class GameSceneTests {
     [Fact]
     public void TrafficCarDrivesCrawlsBehindAnotherStopsWhenHitAndSidestepsAfterGameOver() {
         Scenes scene = Scenes.BuildGame(EnvironmentType.day);
-        Car car = Traffic(scene, 1, 100);
+        Car car = scene.loadScene.LoadCar(1, 100);
         Assert.InRange(car.moveSpeed, 5, 24);
         Assert.Equal((int)car.moveSpeed, car.moveSpeed);
         Frames(1, 0.1f);
         float z = car.transform.position.z;
         Frames(1, 0.1f);
         Assert.Equal(z + car.moveSpeed * 0.1f, car.transform.position.z, 3);
-        Traffic(scene, 1, z + 20);
+        scene.loadScene.LoadCar(1, z + 20);
         z = car.transform.position.z;
         Frames(1, 0.1f);
         Assert.Equal(z + 0.5f, car.transform.position.z, 3);
@@ -183,7 +174,7 @@ public class GameSceneTests {
         Frames(1, 0.1f);
         Assert.Equal(z, car.transform.position.z);
 
-        Car behind = Traffic(scene, 1, -10);
+        Car behind = scene.loadScene.LoadCar(1, -10);
         GameDate.gameStatus = GameStatus.GameOver;
         Frames(2, 0.1f);
         Assert.True(behind.transform.position.x > 0);
@@ -192,8 +183,8 @@ public class GameSceneTests {
     [Fact]
     public void TrafficCarDecidesOnceInside80ToChangeOneLaneTowardThePlayer() {
         Scenes scene = Scenes.BuildGame(EnvironmentType.day);
-        Car far = Traffic(scene, 0, 90);
-        Car[] near = Enumerable.Range(0, 20).Select(i => Traffic(scene, 0, 60)).ToArray();
+        Car far = scene.loadScene.LoadCar(0, 90);
+        Car[] near = Enumerable.Range(0, 20).Select(i => scene.loadScene.LoadCar(0, 60)).ToArray();
         foreach (Car car in near) {
             car.moveSpeed = 5;
         }
@@ -210,7 +201,7 @@ public class GameSceneTests {
         Assert.All(near.Except(deciders), car => Assert.Equal(-4, car.transform.position.x));
 
         GameSetting.aiShiftOff = true;
-        Car[] off = Enumerable.Range(0, 20).Select(i => Traffic(scene, 0, 20)).ToArray();
+        Car[] off = Enumerable.Range(0, 20).Select(i => scene.loadScene.LoadCar(0, 20)).ToArray();
         Frames(1, 0.1f);
         GameSetting.aiShiftOff = false;
         Assert.All(off, car => Assert.Equal(0, car.shiftNumber));
