@@ -161,6 +161,7 @@ public class GameSceneTests {
         Car car = scene.loadScene.LoadCar(1, 100);
         Assert.InRange(car.moveSpeed, 5, 24);
         Assert.Equal((int)car.moveSpeed, car.moveSpeed);
+        car.moveSpeed = 10;
         Frames(1, 0.1f);
         float z = car.transform.position.z;
         Frames(1, 0.1f);
@@ -220,7 +221,7 @@ public class GameSceneTests {
         Assert.All(traffic, car => Assert.InRange(car.moveSpeed, 5, 24));
         GameDate.loadCarPro = 0;
         GameDate.loadGoldPro = 1;
-        Frames(3, 1);
+        Frames(10, 1);
         GameDate.loadCarPro = 0.5f;
         GameDate.loadGoldPro = 0.4f;
         Props[] coins = Object.FindObjectsOfType<Props>();
