@@ -56,8 +56,9 @@ public class CarContainer : MonoBehaviour {
 
     public int PlayerCarCount {
         get {
-            // Throws if no player car was ever added, because GetCarList then returns null.
-            return GetCarList(CarType.Player).Count;
+            // No player car added yet counts as none, as GetCarList then returns null.
+            List<Car> carList = GetCarList(CarType.Player);
+            return carList != null ? carList.Count : 0;
         }
     }
 

@@ -129,7 +129,7 @@ public class CarEffects : MonoBehaviour {
 
         //车辆特效
         if (car.isBrakes == true) {
-            if (Time.time - lightTime > 0.1f) {
+            if (left_Light != null && right_Light != null && Time.time - lightTime > 0.1f) {
                 lightTime = Time.time;
                 // Both lights take the left light's inverted state so they stay in step.
                 bool s = !left_Light.activeSelf;

@@ -87,7 +87,8 @@ public class GameSceneTests {
 
     [Fact]
     public void BrakesStopTheCarFourTimesFasterEndBoostAndBlinkBothLights() {
-        Car car = Gaming().player;
+        Scenes scene = Gaming();
+        Car car = scene.player;
         CarEffects effects = car.GetComponent<CarEffects>();
         Frames(20, 0.1f);
         car.N2O = car.getMaxN2O;
@@ -105,6 +106,11 @@ public class GameSceneTests {
             Assert.Equal(effects.left_Light.activeSelf, effects.right_Light.activeSelf);
         }
         Assert.Equal(0, car.getMoveSpeed);
+        // A computer car has no brake lights; braking it keeps its frames running.
+        Car enemy = scene.loadScene.LoadCar(1, 300);
+        enemy.Brakes(true);
+        Frames(2, 0.15f);
+        Assert.True(enemy.isBrakes);
     }
 
     [Fact]
