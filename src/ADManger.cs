@@ -7,7 +7,7 @@ public class ADManger : MonoBehaviour
 
 	private static DateTime showDate = new DateTime(2014, 8, 18);
 
-	private GoogleMobileAdBanner banner1;
+	private GoogleMobileAdBanner banner;
 
 	private static ADManger _inter;
 
@@ -15,23 +15,23 @@ public class ADManger : MonoBehaviour
 	{
 		get
 		{
-			if (inter.banner1 == null)
+			if (inter.banner == null)
 			{
 				return 0;
 			}
-			if (!inter.banner1.IsOnScreen)
+			if (!inter.banner.IsOnScreen)
 			{
 				return 0;
 			}
 			// Scales banner pixels to a 1280-high reference. Multiplying before dividing keeps
 			// integer precision: 90 px on a 640-high screen gives 180.
-			int num = inter.banner1.height * 1280 / Screen.height;
+			int height = inter.banner.height * 1280 / Screen.height;
 			// On iPhone the result is doubled unless the screen is exactly 1024 high.
-			if (UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer && Screen.height != 1024)
+			if (Application.platform == RuntimePlatform.IPhonePlayer && Screen.height != 1024)
 			{
-				num *= 2;
+				height *= 2;
 			}
-			return num;
+			return height;
 		}
 	}
 
@@ -39,7 +39,6 @@ public class ADManger : MonoBehaviour
 	{
 		get
 		{
-			string result = string.Empty;
 			return "";
 		}
 	}
