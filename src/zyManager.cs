@@ -81,16 +81,16 @@ public class ZyManager : MonoBehaviour {
 		{
 			AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject Activity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass logEx = new AndroidJavaClass(className);
+			AndroidJavaClass javaClass = new AndroidJavaClass(className);
 			// The call is queued on the Android UI thread, so this returns before the Java method
 			// runs, and any exception surfaces there rather than to the caller.
 			Activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
 			                                                       {
 				if(args!=null)
 				{
-					logEx.CallStatic(methodName,args);
+					javaClass.CallStatic(methodName,args);
 				}else{
-					logEx.CallStatic(methodName);
+					javaClass.CallStatic(methodName);
 				}
 
 			}
@@ -111,12 +111,12 @@ public class ZyManager : MonoBehaviour {
 		{
 			AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject Activity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass logEx = new AndroidJavaClass(className);
+			AndroidJavaClass javaClass = new AndroidJavaClass(className);
 			if(args!=null)
 			{
-				retT = logEx.CallStatic<T>(methodName,args);
+				retT = javaClass.CallStatic<T>(methodName,args);
 			}else{
-				retT = logEx.CallStatic<T>(methodName);
+				retT = javaClass.CallStatic<T>(methodName);
 			}
 
 		}
@@ -157,7 +157,7 @@ public class ZyManager : MonoBehaviour {
 		ADSourceType retType = ADSourceType.Admob;
 
 
-		string configType  = ZyManager.configADType;
+		string configType  = configADType;
 
 		// "1" maps to Facebook and "2" to UnityAds. An empty value, a non-number or any other
 		// number, such as "3", falls back to Admob.
