@@ -406,7 +406,7 @@ public class Car : MonoBehaviour {
                 // Lane index maps to x as index*4-4, so lanes 0, 1 and 2 sit at x = -4, 0 and 4.
                 // Steering happens only when closer than 40 or at least 80 ahead of the player,
                 // never in between.
-                float lae = curTrackNumber * 4 - 4;
+                float laneX = curTrackNumber * 4 - 4;
                 if (curTrackNumber != trackNmuber)
                 {
                     // trackNmuber is the lane being left. Once x passes the target lane's x, both
@@ -415,7 +415,7 @@ public class Car : MonoBehaviour {
                     {
                         shiftAngle = 0.15f;
                         Shift(true);
-                        if (myTransform.position.x < lae)
+                        if (myTransform.position.x < laneX)
                         {
                             trackNmuber = curTrackNumber;
                             shiftAngle = 0;
@@ -426,7 +426,7 @@ public class Car : MonoBehaviour {
                     {
                         shiftAngle = 0.15f;
                         Shift(false);
-                        if (myTransform.position.x > lae)
+                        if (myTransform.position.x > laneX)
                         {
                             trackNmuber = curTrackNumber;
                             shiftAngle = 0;
@@ -488,7 +488,7 @@ public class Car : MonoBehaviour {
     void Shift (bool left) {
         // Lateral speed scales with current speed relative to moveSpeed, capped at 1. For example,
         // 15 of 30 gives 0.5, so a shiftSpeed of 20 becomes 10 before shiftAngle and deltaTime.
-        float multiple = curMoveSpeed * 1.0f / moveSpeed;
+        float multiple = curMoveSpeed / moveSpeed;
         if (multiple > 1)
         {
             multiple = 1;
