@@ -132,9 +132,9 @@ public class CarEffects : MonoBehaviour {
             if (left_Light != null && right_Light != null && Time.time - lightTime > 0.1f) {
                 lightTime = Time.time;
                 // Both lights take the left light's inverted state so they stay in step.
-                bool s = !left_Light.activeSelf;
-                left_Light.SetActive(s);
-                right_Light.SetActive(s);
+                bool lightOn = !left_Light.activeSelf;
+                left_Light.SetActive(lightOn);
+                right_Light.SetActive(lightOn);
             }
         }
         else {
