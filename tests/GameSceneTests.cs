@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of the Game scene, built as the example host builds it and run through frames.
+/// What the Game scene does, built as the example host builds it and run through frames.
 /// </summary>
 public class GameSceneTests {
 
