@@ -452,12 +452,12 @@ public class Car : MonoBehaviour {
         {
             shifted = true;
         }
-        // The int overload excludes the upper bound, so num is 0 or 1, giving a 50% chance of
+        // The int overload excludes the upper bound, so roll is 0 or 1, giving a 50% chance of
         // changing lanes.
-        int num = Random.Range(0, 2);
+        int roll = Random.Range(0, 2);
 
         
-        if (num != 0)
+        if (roll != 0)
         {
             return;
         }
